@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class RightPlayerScript : MonoBehaviour
+{
+    public Animator anim;
+
+    public float gapTime;
+
+    public virtual void Start()
+    {
+        this.anim = (UnityEngine.Animator)this.gameObject.GetComponent(typeof(UnityEngine.Animator));
+    }
+
+    public virtual void Update()
+    {
+        this.gapTime += UnityEngine.Time.deltaTime;
+    }
+
+    public virtual System.Collections.IEnumerator KickAnimation()
+    {
+        // A kick too soon after the last one, including exactly 0.2 seconds, does nothing.
+        if (this.gapTime <= 0.2f)
+        {
+            yield break;
+        }
+        this.anim.SetBool("kick", true);
+        yield return new UnityEngine.WaitForSeconds(0.3f);
+        this.anim.SetBool("kick", false);
+        // The count resets only after the 0.3 second kick ends.
+        this.gapTime = 0;
+    }
+
+    public virtual void Main()
+    {
+    }
+}
