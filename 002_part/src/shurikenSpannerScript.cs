@@ -18,6 +18,11 @@ using UnityEngine;
 */
 public partial class shurikenSpannerScript : MonoBehaviour
 {
+    public float firstSpawnAfter;
+    public float spawnEvery;
+    public float maxUp;
+    public float maxDown;
+    public GameObject gameObjectToBeInstantiated;
     public shurikenSpannerScript()
     {
         this.firstSpawnAfter = 2f;

@@ -15,6 +15,8 @@ using UnityEngine;
 */
 public partial class shurikeniPillarsScript : MonoBehaviour
 {
+    public float moveSpeed;
+    public float destroyAfter;
     public shurikeniPillarsScript()
     {
         this.moveSpeed = 10f;
