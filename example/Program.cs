@@ -15,14 +15,21 @@ public static class Scenes
     /// <summary>Both scenes in build order: the menu is level 0, the game level 1.</summary>
     public static void Register(string[] settings)
     {
-        Host.AddScene("acc_mainMenuScene", MainMenuScene);
+        Host.AddScene("acc_mainMenuScene", () => MainMenuScene(settings));
         Host.AddScene("acc_mainGameScene", MainGameScene);
     }
 
-    static void MainMenuScene()
+    static void MainMenuScene(string[] settings)
     {
         MainCamera();
         new GameObject("MainMenu").AddComponent<MainMenu>();
+        // The store settings' inspector values come from the command line as key=value.
+        var storeSettings = new GameObject("AppStoreSettings").AddComponent<AppStoreSettings>();
+        foreach (var setting in settings.Select(s => s.Split('=', 2)))
+        {
+            var field = typeof(AppStoreSettings).GetField(setting[0]);
+            field.SetValue(storeSettings, field.FieldType == typeof(AppStores) ? Enum.Parse<AppStores>(setting[1]) : setting[1]);
+        }
         new GameObject("ChartboostPersistentObject").AddComponent<ChartboostPersistentObject>();
     }
 
@@ -33,7 +40,7 @@ public static class Scenes
         leftPlayer.tag = "Player";
         leftPlayer.AddComponent<Animator>();
         leftPlayer.AddComponent<LeftPlayerScript>();
-        Make("LeftPlayerHead", -3, -1, leftPlayer).AddComponent<LeftPlayerHeadScript>();
+        var leftPlayerHead = Make("LeftPlayerHead", -3, -1, leftPlayer).AddComponent<LeftPlayerHeadScript>();
         var rightPlayer = Make("RightPlayer", 3, -2);
         rightPlayer.tag = "Player";
         rightPlayer.AddComponent<Animator>();
@@ -68,6 +75,7 @@ public static class Scenes
         var preGamePopup = Make("PreGamePopup", 0, 6).AddComponent<PreGamePopupScript>();
         preGamePopup.ball = Ball("Ball");
         preGamePopup.ballSpanningLocation = new Vector3(-3, 0, 0);
+        preGamePopup.leftPlayerHeadScript = leftPlayerHead;
         Make("ScorePickup", 0, 2).AddComponent<ScoreScript>();
         new GameObject("ChartboostPersistentObject").AddComponent<ChartboostPersistentObject>();
 

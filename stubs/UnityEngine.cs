@@ -209,6 +209,7 @@ namespace UnityEngine
         public static int GetInt(string key) => values.TryGetValue(key, out var v) && v is int i ? i : 0;
         public static void SetInt(string key, int value) => values[key] = value;
         public static string GetString(string key) => values.TryGetValue(key, out var v) && v is string s ? s : "";
+        public static void SetString(string key, string value) => values[key] = value;
         public static void DeleteAll() => values.Clear();
     }
 
@@ -217,6 +218,12 @@ namespace UnityEngine
         public static void LoadLevel(string name) => Host.nextLevel = name;
         public static void OpenURL(string url) => Host.Print("open URL " + url);
         public static void Quit() { Host.quit = true; Host.Print("quit"); }
+    }
+
+    /// <summary>Stand-in for the platform's sign-in and leaderboard service: it shows nothing.</summary>
+    public static class Social
+    {
+        public static void ShowLeaderboardUI() => Host.Print("leaderboards asked for (no sign-in service here)");
     }
 
     public enum TouchPhase { Began }

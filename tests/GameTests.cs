@@ -10,6 +10,7 @@ using Xunit;
 public class GameTests
 {
     readonly StringWriter output = new StringWriter();
+    string[] settings = new string[0];
 
     public GameTests()
     {
@@ -23,7 +24,7 @@ public class GameTests
     string Play(string scene, params string[] commands)
     {
         output.GetStringBuilder().Clear();
-        Scenes.Register(new string[0]);
+        Scenes.Register(settings);
         Host.Load(scene);
         foreach (var command in commands) Scenes.Command(command);
         return output.ToString();
@@ -124,7 +125,8 @@ public class GameTests
     {
         Round();
         var printed = Then("hit Ball LeftPlayerHead", "pass Ball ScorePickup");
-        Assert.Equal("", printed);
+        Assert.DoesNotContain("pushed", printed);
+        Assert.DoesNotContain("sound", printed);
         Assert.Equal(0, GameObject.Find("MainGame").GetComponent<MainGame>().scoreInGame);
     }
 
@@ -141,7 +143,7 @@ public class GameTests
     public void ExactlyOneSecondBallComesAtScoreEight()
     {
         Assert.DoesNotContain("created Ball2(Clone)", Round(Hits(7)));
-        var printed = Then(Hits(1).Concat(new[] { "wait 0.5" }).ToArray());
+        var printed = Then(Hits(1).Append("wait 0.5").ToArray());
         Assert.Single(Regex.Matches(printed, "created Ball2"));
         Assert.InRange(Y("Ball2"), 2f, 3.5f);
     }
@@ -216,5 +218,51 @@ public class GameTests
         Assert.Equal(x - 10, pillar.position.x, 0.01f);
         Assert.DoesNotContain("destroyed", Then("wait 3.8"));
         Assert.Contains("destroyed ShurikenPillar(Clone)", Then("wait 0.3"));
+    }
+
+    [Theory]
+    [InlineData("google", "Chartboost init google-id google-signature")]
+    [InlineData("amazon", "Chartboost init amazon-id amazon-signature")]
+    [InlineData("ios", null)]
+    public void TheChosenStoresIdAndSignatureStartChartboost(string store, string init)
+    {
+        settings = new[] { "appstore=" + store, "googlePlay_chartboostID=google-id", "googlePlay_chartboostAppSignature=google-signature",
+            "amazon_chartboostID=amazon-id", "amazon_chartboostAppSignature=amazon-signature" };
+        var printed = Play("acc_mainMenuScene", "wait 0.2");
+        Assert.Contains("Chartboost show interstitial", printed);
+        if (init == null) Assert.DoesNotContain("Chartboost init", printed); else Assert.Contains(init, printed);
+    }
+
+    [Fact]
+    public void MoreGamesAndRateGameOpenTheChosenStoresPageAndLinkAndAnUnknownStoreNothing()
+    {
+        settings = new[] { "appstore=amazon", "moreGamesPage_amazon=amazon-page", "rateGameLink_amazon=amazon-link", "moreGamesPage_ios=ios-page" };
+        Play("acc_mainMenuScene");
+        GameOver();
+        Assert.Contains("open URL amazon-page", Then("tap moreGamesButton"));
+        Assert.Contains("open URL amazon-link", Then("tap rateGameButton"));
+        PlayerPrefs.SetString("appstore", "unknown");
+        Assert.DoesNotContain("open URL", Then("tap moreGamesButton", "tap rateGameButton"));
+    }
+
+    [Fact]
+    public void EachHeadLooksAtItsBall()
+    {
+        Assert.Contains("LeftPlayerHead looks at Ball(Clone)", Round("wait 0.1"));
+        Assert.Contains("RightPlayerHead looks at Ball2(Clone)", Then(Hits(8).Append("wait 0.1").ToArray()));
+    }
+
+    [Fact]
+    public void BackInTheMenuReachedAfterAGameOverStillQuits()
+    {
+        GameOver();
+        Assert.Contains("quit", Then("tap mainMenuButton", "back", "wait 2.1"));
+    }
+
+    [Fact]
+    public void TheLeaderboardsButtonAsksForTheLeaderboards()
+    {
+        GameOver();
+        Assert.Contains("leaderboards asked for", Then("tap leaderboardsButton"));
     }
 }

@@ -163,6 +163,7 @@ public class MainGame : MonoBehaviour
         //assign a random Y cordinate
         ballSpanningLocation.y = Random.Range(2f, 3.5f);
         Instantiate(ball, ballSpanningLocation, Quaternion.identity);
+        rightPlayerScript.gameObject.BroadcastMessage("FindGameObject");
         secondBallInstantiated = true;
     }
 
@@ -254,8 +255,7 @@ public class MainGame : MonoBehaviour
 
     public virtual void Showleaderboards()
     {
-
-
+        Social.ShowLeaderboardUI();
     }
 
     /// <summary>

@@ -12,6 +12,8 @@ public class MainMenu : MonoBehaviour
 
         // Runs on every menu load, so "Misses" covers only play since the last menu visit.
         PlayerPrefs.SetInt("numberOfTimesDied", 0);
+        // GameOver leaves timeScale at 0; without this the exit's waits never end.
+        Time.timeScale = 1;
     }
 
     public virtual void Update()

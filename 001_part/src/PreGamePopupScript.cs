@@ -29,6 +29,7 @@ public class PreGamePopupScript : MonoBehaviour
             // Destroy takes effect at the end of the frame, so the Instantiate below still runs.
             Destroy(this.gameObject);
             Instantiate(ball, ballSpanningLocation, Quaternion.identity);
+            leftPlayerHeadScript.FindGameObject();
         }
     }
 
