@@ -28,8 +28,4 @@ public class AppStoreSettings : MonoBehaviour
         }
     }
 
-    public virtual void Main()
-    {
-    }
-
 }
