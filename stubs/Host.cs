@@ -45,8 +45,9 @@ namespace UnityEngine
             levels[index].build();
             loading = false;
             Print("loaded level " + name);
-            foreach (var root in scene.Where(g => g.transform.parent == null).ToList()) Broadcast(root, "Awake");
-            foreach (var root in scene.Where(g => g.transform.parent == null).ToList()) Broadcast(root, "OnLevelWasLoaded", index);
+            var roots = scene.Where(g => g.transform.parent == null).ToList();
+            foreach (var root in roots) Broadcast(root, "Awake");
+            foreach (var root in roots) Broadcast(root, "OnLevelWasLoaded", index);
         }
 
         public static void Step(float seconds = 1 / 60f)
