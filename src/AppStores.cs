@@ -1,6 +1,3 @@
-using UnityEngine;
-using System;
-
 /// <summary>
 /// Each name is a possible publishing target; reordering changes the underlying integer values.
 /// </summary>

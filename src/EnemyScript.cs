@@ -11,8 +11,8 @@ public class EnemyScript : MonoBehaviour
     public virtual void Start()
     {
         //get the the script of the controller
-        this.mainGameScript = ((MainGame) (GameObject.Find("MainGame").GetComponent(typeof(MainGame))));
-        this.blastParticles = ((GameObject) (Resources.Load("Particles_PlayerDies")));
+        this.mainGameScript = (MainGame) GameObject.Find("MainGame").GetComponent(typeof(MainGame));
+        this.blastParticles = (GameObject) Resources.Load("Particles_PlayerDies");
     }
 
     public virtual void Update()

@@ -10,7 +10,7 @@ public class LeftPlayerScript : MonoBehaviour
     public virtual void Start()
     {
 
-        anim = ((Animator) (gameObject.GetComponent(typeof(Animator))));
+        anim = (Animator) gameObject.GetComponent(typeof(Animator));
     }
 
     public virtual void Update()

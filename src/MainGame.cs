@@ -30,8 +30,8 @@ public class MainGame : MonoBehaviour
 
         //find 'GameObject' which is having the script attached to it in parameter instead of 'Script' cuz
         //it would not work..it should be with 'GameObject'
-        this.leftPlayerScript = ((LeftPlayerScript) (GameObject.Find("LeftPlayer").GetComponent(typeof(LeftPlayerScript))));
-        this.rightPlayerScript = ((RightPlayerScript) (GameObject.Find("RightPlayer").GetComponent(typeof(RightPlayerScript))));
+        this.leftPlayerScript = (LeftPlayerScript) GameObject.Find("LeftPlayer").GetComponent(typeof(LeftPlayerScript));
+        this.rightPlayerScript = (RightPlayerScript) GameObject.Find("RightPlayer").GetComponent(typeof(RightPlayerScript));
     }
 
     public virtual void Start()

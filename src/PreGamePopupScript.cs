@@ -13,7 +13,7 @@ public class PreGamePopupScript : MonoBehaviour
 
         //find 'GameObject' which is having the script attached to it in parameter instead of 'Script' cuz
         //it would not work..it should be with 'GameObject'
-        this.leftPlayerScript = ((LeftPlayerScript) (GameObject.Find("LeftPlayer").GetComponent(typeof(LeftPlayerScript))));
+        this.leftPlayerScript = (LeftPlayerScript) GameObject.Find("LeftPlayer").GetComponent(typeof(LeftPlayerScript));
 
         //assign a random Y cordinate
         ballSpanningLocation.y = Random.Range(2f, 3.5f);

@@ -1,7 +1,6 @@
 using System;
-using System.Collections.Generic;
+using System.Collections;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class RightPlayerScript : MonoBehaviour
@@ -12,15 +11,15 @@ public class RightPlayerScript : MonoBehaviour
 
     public virtual void Start()
     {
-        this.anim = (UnityEngine.Animator)this.gameObject.GetComponent(typeof(UnityEngine.Animator));
+        this.anim = (Animator) this.gameObject.GetComponent(typeof(Animator));
     }
 
     public virtual void Update()
     {
-        this.gapTime += UnityEngine.Time.deltaTime;
+        this.gapTime += Time.deltaTime;
     }
 
-    public virtual System.Collections.IEnumerator KickAnimation()
+    public virtual IEnumerator KickAnimation()
     {
         // A kick too soon after the last one, including exactly 0.2 seconds, does nothing.
         if (this.gapTime <= 0.2f)
@@ -28,7 +27,7 @@ public class RightPlayerScript : MonoBehaviour
             yield break;
         }
         this.anim.SetBool("kick", true);
-        yield return new UnityEngine.WaitForSeconds(0.3f);
+        yield return new WaitForSeconds(0.3f);
         this.anim.SetBool("kick", false);
         // The count resets only after the 0.3 second kick ends.
         this.gapTime = 0;

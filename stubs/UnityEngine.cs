@@ -5,8 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace UnityScript.Lang { internal static class Empty { } }
-
 namespace UnityEngine
 {
     public struct Vector2
