@@ -178,10 +178,10 @@ public class MainGame : MonoBehaviour
     {
         GameObject chartboostPersistentObject = GameObject.Find("ChartboostPersistentObject");
         // Skips the ad when no object with this name exists in the scene.
-        if (!(chartboostPersistentObject == null))
+        if (chartboostPersistentObject != null)
         {
             //send message to any chartboost object in the scene
-            GameObject.Find("ChartboostPersistentObject").BroadcastMessage("ShowChartboostAd_invoked");
+            chartboostPersistentObject.BroadcastMessage("ShowChartboostAd_invoked");
         }
 
 
