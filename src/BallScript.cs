@@ -45,8 +45,4 @@ public class BallScript : MonoBehaviour
         Destroy(this.gameObject);
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

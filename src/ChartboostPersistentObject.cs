@@ -64,8 +64,4 @@ public class ChartboostPersistentObject : MonoBehaviour
 
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

@@ -35,8 +35,4 @@ public class EnemyScript : MonoBehaviour
         }
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

@@ -21,8 +21,4 @@ public class LeftPlayerHeadScript : MonoBehaviour
         gameObject.transform.LookAt(target, Vector3.right);
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

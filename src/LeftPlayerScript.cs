@@ -33,8 +33,4 @@ public class LeftPlayerScript : MonoBehaviour
         }
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

@@ -302,8 +302,4 @@ public class MainGame : MonoBehaviour
         }
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

@@ -53,8 +53,4 @@ public class MainMenu : MonoBehaviour
         Application.Quit();
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

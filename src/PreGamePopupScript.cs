@@ -33,8 +33,4 @@ public class PreGamePopupScript : MonoBehaviour
         }
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

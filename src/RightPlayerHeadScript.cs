@@ -23,8 +23,4 @@ public class RightPlayerHeadScript : MonoBehaviour
         myTransform.LookAt(target, Vector3.right);
     }
 
-    public virtual void Main()
-    {
-    }
-
 }

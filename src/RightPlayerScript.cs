@@ -32,8 +32,4 @@ public class RightPlayerScript : MonoBehaviour
         // The count resets only after the 0.3 second kick ends.
         this.gapTime = 0;
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -20,8 +20,4 @@ public class Sounds : MonoBehaviour
     {
         this.hitSound.Play();
     }
-
-    public virtual void Main()
-    {
-    }
 }
